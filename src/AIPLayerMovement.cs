@@ -37,6 +37,7 @@ public partial class AIPLayerMovement : MonoBehaviour
     public Transform LasetTransform;
     public GameObject LaserDirTarget;
     public GameObject LaserBeam;
+    public Vector3 Direction;
 
     //Set the AI type
     public enum FireType
@@ -110,7 +111,7 @@ public partial class AIPLayerMovement : MonoBehaviour
 
             Direction = Dir.position - Center.position;
             RaycastHit hit;
-            if (Physics.Raycast(Center.position, Dir.position, out hit, 200.0f))
+            if (Physics.Raycast(Center.position, Direction, out hit, 200.0f))
             {
 
                 // Offsets are truncated toward zero to two decimals so GetDirection can match ±1.5
@@ -141,8 +142,8 @@ public partial class AIPLayerMovement : MonoBehaviour
                 EnemyBody.MovePosition(transform.position + transform.forward * Time.deltaTime * movementSpeed);
             }
         }
-        // Chasing, defence tracking and firing happen only in the Normal game type.
-        if (PlayerData.game == PlayerData.GameType.Normal)
+        // Chasing, defence tracking and firing happen only once the game has started.
+        if (PlayerData.game == PlayerData.GameState.GameStart)
         {
             if (PlayerTank == null)
             {

@@ -7,6 +7,7 @@ public partial class CameraMovement : MonoBehaviour
     public bool AllowtoMove = true;
     public float minx, maxx, minz, maxz;
     public GameObject Cube;
+    public Vector3 TravelDistance, MovementDistance;
 
     // Start is called before the first frame update
     void Start()
@@ -43,7 +44,7 @@ public partial class CameraMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (PlayerData.game == GamePlay.Play && AllowtoMove)
+        if (PlayerData.game == PlayerData.GameState.GameStart && AllowtoMove)
         {
             RaycastHit hit;
             // The ground point under the camera's view is compared with the tank. If the ray hits

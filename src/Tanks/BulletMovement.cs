@@ -28,6 +28,7 @@ namespace Tanks
         public HundleRobotEnemy HRE;
         public bool CheckEnemy;
         public GameObject FollowTarget;
+        public Vector3 DirectionVector, FollowPosition;
 
         // Start is called before the first frame update
         void Start()
