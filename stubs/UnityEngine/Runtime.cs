@@ -54,7 +54,7 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Set(key, value.ToString()); }
         public static string GetString(string key, string defaultValue) { return Get(key) ?? defaultValue; }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static Dictionary<string, string> All() { lock (gate) { return new Dictionary<string, string>(Values); } }
+        internal static Dictionary<string, string> All() { lock (gate) { return new Dictionary<string, string>(Values); } }
     }
 
     public enum RuntimePlatform { OSXEditor, WindowsEditor, LinuxPlayer, Android, IPhonePlayer }
@@ -150,7 +150,13 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public string state { get; private set; }
-        public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
+        // The animation clips that move something, by state name, as the scene gives them.
+        public Dictionary<string, Action> clips = new Dictionary<string, Action>();
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            state = stateName;
+            if (clips.TryGetValue(stateName, out Action clip)) clip();
+        }
     }
 
     public class Light : Behaviour { }
