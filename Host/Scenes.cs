@@ -402,6 +402,7 @@ public static class Scenes
 
         GameObject explosion = Obj("ShellExplosion");
         Engine.Prefab(explosion);
+        GameObject wallExplosion = Engine.Prefab(Obj("WallExplosion"));
         GameObject wreck = Obj("TankExplosion");
         wreck.AddComponent<AITank>();
         GameObject pieces = Obj("Pieces", Obj("Wreck", wreck));
@@ -424,12 +425,12 @@ public static class Scenes
         missileMovement._angle = 45;
         missileMovement.HitCapability = 1;
         missileMovement.ExplosionEffect = explosion;
+        missileMovement.WallExplosionEffect = wallExplosion;
         missile.AddComponent<Launcher>();
         Engine.Prefab(missile);
         GameObject laser = Obj("LaserBeam");
         laser.AddComponent<EffectSettings>();
         Engine.Prefab(laser);
-        GameObject wallExplosion = Engine.Prefab(Obj("WallExplosion"));
 
         GameObject playerShell = Box(Obj("PlayerShell"));
         playerShell.tag = "Bullet";
@@ -448,9 +449,11 @@ public static class Scenes
         bombBehavier.ExplosionEffect = new List<GameObject> { explosion };
         Engine.Prefab(bomb);
 
+        // The reader stays active while it hides the HUD and loads the next scene.
+        GameObject manager = Obj("LevelManager");
+        manager.AddComponent<AudioSource>();
+        TextFileReader reader = manager.AddComponent<TextFileReader>();
         GameObject hud = Obj("HUDCanvas");
-        hud.AddComponent<AudioSource>();
-        TextFileReader reader = hud.AddComponent<TextFileReader>();
         reader.playerInfo = new PlayerInfo();
         reader.PlayerTank = player;
         reader.TankUpPart = up;
@@ -501,6 +504,7 @@ public static class Scenes
         reader.AllDefence = Many(5, i =>
         {
             GameObject defence = Box(Obj("Defence" + i));
+            defence.transform.localScale = new Vector3(1.5f, 6, 1.5f);
             defence.AddComponent<HandleDefence>();
             return Engine.Prefab(defence);
         });
