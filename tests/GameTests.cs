@@ -1,0 +1,393 @@
+using System.Linq;
+using Tanks;
+using Tanks.TankControllers;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The game's jobs (scene GamePlay, level 1), one test each, with the mistakes their code refuses.</summary>
+public class GameTests : World
+{
+    static GameObject Spawn(string prefab, Vector3 at)
+    {
+        return Object.Instantiate((GameObject)Resources.Load(prefab), at, Quaternion.identity);
+    }
+
+    // Once the game has started, the enemy tanks not kept are taken away and the rest no longer chase.
+    static void StopTheFight(params int[] keep)
+    {
+        Run("wait 0.6");
+        PlayerData.game = PlayerData.GameState.GameOver;
+        for (int i = 0; i < 5; i++)
+            if (!keep.Contains(i)) Object.Destroy(Find("EnemyTank" + i));
+        Run("wait 0.02");
+    }
+
+    static TankHealth Health { get { return Get<TankHealth>("CompleteTank"); } }
+
+    [Fact]
+    public void LevelOneIsBuiltFromItsFileThenShownAsAPausedMap()
+    {
+        PlayLevel(false);
+        Assert.Equal(13, Find("Levels").transform.childCount);
+        Assert.Equal(1, Find("pasted__group").transform.childCount);
+        Assert.Equal(7, Reader.AllEnemies.Count);
+        Assert.Equal(7, Reader.TotalEnemy);
+        Assert.Equal("/07", TextOf("TotalTank"));
+        Assert.Equal("/035", TextOf("TotalBullet"));
+        Assert.Equal("Complete Level With 35 Bullets", TextOf("WinObjective2"));
+        AIPLayerMovement laser = Get<AIPLayerMovement>("EnemyTank4");
+        Assert.Equal(AIPLayerMovement.FireType.Laser, laser.Fire_Type);
+        Assert.Equal(100, laser.Helth);
+        Assert.Equal(10, laser.Damage);
+        Assert.Equal(new Vector3(30, 0.5f, -42), laser.transform.position);
+        Assert.Equal(10, Get<HundleRobotEnemy>("CanonTower(Clone)").Damage);
+        Assert.Equal(new Vector3(8, 1, 10), Find("Ground").transform.localScale);
+        Assert.Equal("WallTheme0", Reader.Cube.GetComponent<MeshRenderer>().sharedMaterials[0].name);
+        Assert.True(Active("MapView"));
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(30, Camera.main.orthographicSize);
+        Assert.Equal(new Vector3(24, 60, -24), Camera.main.transform.position);
+    }
+
+    [Fact]
+    public void PlayerTankTakesTheEquippedItemsAndControllerAndTheIntroShowsOnce()
+    {
+        G.TotalCoins = 1000;
+        Run("call UIHandler.ClickOnUpgreadButton", "call UIHandler.ClickOnSelectMovementSpeed", "call UIHandler.ClickonBuybutton 1",
+            "call UIHandler.ClickonBuybutton 1", "call UIHandler.ClickOnSelectExtraWeapon", "call UIHandler.ClickonBuybutton 0",
+            "call UIHandler.ClickonBuybutton 0", "call UIHandler.SelectControllerButton 1", "call UIHandler.ClickOnUpgradeBackButton");
+        PlayLevel(false);
+        Assert.Equal(12, Get<TankMovement>("CompleteTank").movement_speed);
+        Assert.Equal(100, Health.m_StartingHealth);
+        Assert.Equal(20, Get<FireBullet>("CompleteTank").Damage);
+        Assert.Equal("TankType0", Get<MeshFilter>("TankUpPart").mesh.name);
+        Assert.Equal("SpeedTexture1", Get<MeshRenderer>("TankDownPart").materials[0].mainTexture.name);
+        Assert.True(Active("ExtraWeapon0"));
+        Assert.False(Active("Top"));
+        Assert.True(Active("DoubleJoyStick"));
+        Assert.True(Active("IntroductionScreen"));
+        Run("call TextFileReader.Restart", "wait 1.1");
+        Assert.False(Active("IntroductionScreen"));
+        Assert.False(Active("ExtraWeapon1"));
+    }
+
+    [Fact]
+    public void SkipPlacesThePlayerAndStartsTheGameHalfASecondLater()
+    {
+        G.Bomb = true;
+        PlayLevel();
+        Assert.True(Active("CompleteTank"));
+        Assert.Equal(new Vector3(6, 0.5f, -42), Find("CompleteTank").transform.position);
+        Assert.Equal(new Vector3(32, 80.5f, -72), Camera.main.transform.position);
+        Assert.Equal(40, Camera.main.orthographicSize);
+        Assert.True(Active("BombButton") && Active("Boundry"));
+        Assert.False(Active("MissileButton") || Active("MapView"));
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(PlayerData.GameState.GameOver, PlayerData.game);
+        Run("wait 0.55");
+        Assert.Equal(PlayerData.GameState.GameStart, PlayerData.game);
+    }
+
+    [Fact]
+    public void OwnedDefenceWaitsForAQuickTapOnTheGroundAndIsUsedUp()
+    {
+        G.TotalCoins = 1000;
+        Run("call UIHandler.ClickOnUpgreadButton", "call UIHandler.ClickOnSelectDefence", "call UIHandler.ClickonBuybutton 1",
+            "call UIHandler.ClickonBuybutton 1", "call UIHandler.ClickOnUpgradeBackButton");
+        PlayLevel();
+        Assert.True(Active("PutDefenceScreen"));
+        Assert.True(Camera.main.GetComponent<ScrollMap>().enabled);
+        Assert.False(Active("Boundry"));
+        Run("wait 0.6");
+        Input.mouseDown = true;
+        Run("wait 0.5");
+        Input.mouseUp = true;
+        Run("wait 0.02");
+        Assert.DoesNotContain(Engine.objects, o => o.name == "Defence1(Clone)");
+        Run("click 960 540");
+        Assert.Equal(0, Find("Defence1(Clone)").transform.position.y);
+        Assert.False(G.Defence);
+        Assert.False(G.DefenceItemPurchesed[1]);
+        Assert.Equal(0, PlayerPrefs.GetInt("DefenceItemEquipped1", -1));
+        Assert.False(Camera.main.GetComponent<ScrollMap>().enabled);
+        Assert.True(Active("Boundry"));
+        Assert.Equal(PlayerData.GameState.GameStart, PlayerData.game);
+        Run("wait 2");
+        Assert.False(Active("PutDefenceScreen"));
+    }
+
+    [Fact]
+    public void CameraEasesTowardThePlayerOnceTheGameRuns()
+    {
+        PlayLevel();
+        Vector3 start = Camera.main.transform.position;
+        Run("wait 0.4");
+        Assert.Equal(start, Camera.main.transform.position);
+        Run("wait 3");
+        Vector3 now = Camera.main.transform.position;
+        Assert.True(now.x > start.x && now.x <= 60);
+        Assert.True(now.z > start.z);
+        Assert.Equal(start.y, now.y, 3);
+    }
+
+    [Fact]
+    public void EnemiesWanderChaseAimAndFireAtThePlayerInSight()
+    {
+        PlayLevel();
+        Vector3[] start = Enumerable.Range(0, 5).Select(i => Find("EnemyTank" + i).transform.position).ToArray();
+        Run("wait 8");
+        Assert.True(Enumerable.Range(0, 5).Count(i => Find("EnemyTank" + i).transform.position != start[i]) >= 4);
+        Assert.NotEmpty(FireBullet.instance.FollowFireEnemies);
+        Assert.True(Health.m_StartingHealth < 100);
+        AIPLayerMovement ai = Get<AIPLayerMovement>("EnemyTank1");
+        Assert.Same(ai.transform, ai.Center.parent);
+        Assert.Same(ai.Tank_UpPart.transform, ai.S1.parent);
+        Assert.Same(ai.transform, ai.Tank_UpPart.transform.parent);
+    }
+
+    [Fact]
+    public void EnemyTurnsAwayFromTheWallItDrivesInto()
+    {
+        PlayLevel();
+        StopTheFight(0);
+        GameObject tank = Find("EnemyTank0");
+        tank.transform.position = new Vector3(24, 0.5f, -45);
+        tank.transform.rotation = Quaternion.Euler(0, 180, 0);
+        Run("wait 3");
+        Assert.True(tank.transform.forward.z > 0);
+        Assert.True(tank.transform.position.z > -47.5f);
+    }
+
+    [Fact]
+    public void EnemyTanksJoinTheTargetsOfADefenceInSight()
+    {
+        PlayLevel();
+        Run("wait 0.6");
+        GameObject defence = Spawn("Defence0", new Vector3(9, 0, -15));
+        Get<AIPLayerMovement>("EnemyTank0").movementSpeed = 0;
+        Run("wait 0.1");
+        Assert.Same(defence, Get<AIPLayerMovement>("EnemyTank4").Defence);
+        Assert.Contains(Find("EnemyTank0"), defence.GetComponent<HandleDefence>().Targets);
+    }
+
+    [Fact]
+    public void PlayerShellBreaksABreakableWallAndDamagesEnemies()
+    {
+        PlayLevel();
+        StopTheFight();
+        Run("spawn PlayerShell 22.4 1.5 -24", "wait 0.05");
+        Assert.Equal(7, Find("Levels").transform.childCount);
+        Assert.Contains(Engine.objects, o => o.name == "WallExplosion(Clone)");
+        Assert.DoesNotContain(Engine.objects, o => o.name == "PlayerShell(Clone)");
+        Vector3 tower = Find("CanonTower(Clone)").transform.position;
+        Run("spawn PlayerShell " + tower.x + " 0.5 " + tower.z, "wait 0.05");
+        Assert.DoesNotContain(Engine.objects, o => o.name == "CanonTower(Clone)");
+        Assert.Equal(1, Reader.TotalEnemy);
+    }
+
+    [Fact]
+    public void EnemyShellsHitThePlayerBounceOffWallsAndMeetBullets()
+    {
+        PlayLevel();
+        StopTheFight();
+        GameObject hit = Spawn("CompleteEnemyShell", new Vector3(6, 0.5f, -42.5f));
+        hit.GetComponent<BulletMovement>().Damage = 30;
+        Run("wait 0.05");
+        Assert.Equal(70, Health.m_StartingHealth);
+        Assert.True(hit == null);
+
+        GameObject bouncer = Spawn("CompleteEnemyShell", new Vector3(46, 0.5f, -30));
+        BulletMovement bounce = bouncer.GetComponent<BulletMovement>();
+        bounce.HitCapability = 2;
+        bounce.DirectionVector = new Vector3(1, 0, 0);
+        bouncer.GetComponent<Rigidbody>().velocity = new Vector3(6, 0, 0);
+        Run("wait 0.5");
+        Assert.Equal(1, bounce.HitCount);
+        Assert.True(bouncer.transform.forward.x < -0.99f);
+
+        GameObject shell = Spawn("CompleteEnemyShell", new Vector3(20, 0.5f, -20));
+        Run("spawn PlayerShell 20 0.5 -20", "wait 0.05");
+        Assert.True(shell == null);
+        Assert.DoesNotContain(Engine.objects, o => o.name == "PlayerShell(Clone)");
+    }
+
+    [Fact]
+    public void FollowShellsHomeOnThePlayerAndMissilesFlyAnArcOntoIt()
+    {
+        PlayLevel();
+        StopTheFight();
+        GameObject follow = Spawn("CompleteEnemyShell", new Vector3(6, 0.5f, -32));
+        follow.GetComponent<BulletMovement>().FollowBullet = true;
+        follow.GetComponent<BulletMovement>().CheckEnemy = true;
+        follow.GetComponent<BulletMovement>().Damage = 10;
+        Run("wait 0.1");
+        Assert.InRange(follow.transform.position.z, -35.1f, -34.9f);
+        Run("wait 0.5");
+        Assert.Equal(90, Health.m_StartingHealth);
+
+        GameObject missile = Spawn("EnemyMissile", new Vector3(6, 0.5f, -30));
+        missile.GetComponent<Launcher>().Damage = 25;
+        Run("wait 0.5");
+        Assert.True(missile.transform.position.y > 3);
+        Run("wait 2");
+        Assert.Equal(65, Health.m_StartingHealth);
+        Assert.True(missile == null);
+    }
+
+    [Fact]
+    public void BombDamagesTheEnemiesStillInsideAfterOneSecondThenGoes()
+    {
+        PlayLevel();
+        StopTheFight(0, 1);
+        Get<AIPLayerMovement>("EnemyTank0").movementSpeed = 0;
+        Get<AIPLayerMovement>("EnemyTank1").movementSpeed = 0;
+        Vector3 first = Find("EnemyTank0").transform.position, second = Find("EnemyTank1").transform.position;
+        Run("spawn Bomb " + first.x + " 0.5 " + first.z, "spawn Bomb " + second.x + " 0.5 " + second.z, "wait 0.5");
+        Find("EnemyTank1").transform.position = new Vector3(24, 0.5f, -12);
+        Run("wait 0.55");
+        Assert.DoesNotContain(Engine.objects, o => o.name == "EnemyTank0");
+        Assert.Contains(Engine.objects, o => o.name == "EnemyTank1");
+        Assert.Equal("04", TextOf("RemainingTank"));
+        Run("wait 1");
+        Assert.DoesNotContain(Engine.objects, o => o.name == "Bomb(Clone)");
+    }
+
+    [Fact]
+    public void EnemyDeathFillsTheBarExplodesScattersTheWreckAndIsCounted()
+    {
+        PlayLevel();
+        Run("call EnemyTank0 AIPLayerMovement.SetDamage 50");
+        AIPLayerMovement ai = Get<AIPLayerMovement>("EnemyTank0");
+        Assert.Equal(0.5f, ai.HelthBar.value);
+        GameObject wreck = ai.Tank_Destroy;
+        Run("call EnemyTank0 AIPLayerMovement.SetDamage 50", "wait 0.1");
+        Assert.DoesNotContain(Engine.objects, o => o.name == "EnemyTank0");
+        Assert.Null(wreck.transform.parent);
+        Assert.True(wreck.GetComponent<AudioSource>().isPlaying);
+        Transform pieces = Find("TankExplosion(Clone)").transform.GetChild(0).GetChild(0);
+        Assert.True(pieces.GetChild(0).GetComponent<Rigidbody>().velocity.x < 0);
+        Assert.True(pieces.GetChild(1).GetComponent<Rigidbody>().velocity.x > 0);
+        Assert.NotNull(pieces.GetChild(1).GetComponent<BoxCollider>());
+        Assert.Equal(1, CustomAchivement.Instance.TotalSingleFireTankDestroy);
+        Assert.Equal("01", TextOf("RemainingTank"));
+        Assert.DoesNotContain(ai.gameObject, FireBullet.instance.FollowFireEnemies);
+    }
+
+    [Fact]
+    public void WreckStaysSilentWithSoundOff()
+    {
+        G.Sound = false;
+        PlayLevel();
+        GameObject wreck = Get<AIPLayerMovement>("EnemyTank0").Tank_Destroy;
+        Run("call EnemyTank0 AIPLayerMovement.SetDamage 100");
+        Assert.False(wreck.GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(0, Get<AudioSource>("LevelManager").volume);
+    }
+
+    [Fact]
+    public void LastEnemyCompletesTheLevelWithStarsAndTheNextLevelFollows()
+    {
+        PlayLevel();
+        DestroyAllEnemies();
+        Assert.True(Reader.GameComplete);
+        Assert.False(G.levels[1].Lock);
+        Assert.Equal(1, PlayerPrefs.GetInt("levellock1", 0));
+        Assert.Equal(0, PlayerPrefs.GetInt("LevelCompleteAchivement", -1));
+        Run("wait 2.1");
+        Assert.True(Active("NextGamePannel"));
+        Assert.Equal(3, PlayerPrefs.GetInt("Star0", 0));
+        Assert.Equal("GoldStar", Reader.Stars[2].sprite.name);
+        Assert.Equal("GreenCheck", Reader.Objectives[1].sprite.name);
+        Run("call TextFileReader.GenerateNextLevel");
+        Assert.Contains("Analytics event: ArmyTank_CompleteLevel_1", Output.ToString());
+        Assert.Equal(1, G.currentlevel);
+        Run("wait 1.1");
+        Assert.Equal("LevelScreen", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void LastLevelCompletedShowsTheClosingMessage()
+    {
+        G.currentlevel = 49;
+        Run("scene GamePlay", "wait 0.1", "call TextFileReader.NextLevel", "wait 5.1");
+        Assert.Contains("Last level completed", Output.ToString());
+        Assert.True(Active("MassageScreen"));
+        Assert.Equal("Congratulations, You Have Completed All Levels.", TextOf("Message"));
+        Assert.Equal("Congratulations", TextOf("Header"));
+        Assert.False(G.levels[49].Lock);
+    }
+
+    [Fact]
+    public void PlayerDeathShowsAnAlertThenTheGameOverPanelAndRestartReloads()
+    {
+        PlayLevel();
+        Run("wait 0.6", "call TankHealth.SetDamage 100");
+        Assert.Equal(PlayerData.GameState.GameOver, PlayerData.game);
+        Assert.Contains(TextOf("PlayerAlert"), Reader.Messages);
+        Assert.False(Active("GameOverPannel"));
+        Run("wait 2");
+        Assert.True(Active("GameOverPannel"));
+        TextFileReader before = Reader;
+        Run("call TextFileReader.Restart", "wait 1.1");
+        Assert.Contains("Interstitial requested", Output.ToString());
+        Assert.NotSame(before, Reader);
+        Assert.True(Active("MapView"));
+        Assert.Equal(0, PlayerPrefs.GetInt("levellock1", 0));
+    }
+
+    [Fact]
+    public void ReloadRestartsTheLevelAndGoToHomeReturnsToTheMenu()
+    {
+        PlayLevel();
+        TextFileReader before = Reader;
+        Run("call TextFileReader.Reload", "wait 1.1");
+        Assert.NotSame(before, Reader);
+        Run("call TextFileReader.ClickOnSkip", "call TextFileReader.GoToHome", "wait 1.1");
+        Assert.Equal("LevelScreen", SceneManager.GetActiveScene().name);
+        Assert.Equal(0, G.currentlevel);
+    }
+
+    [Fact]
+    public void PauseStopsTimeAndFiringAndResumingAllowsFiringHalfASecondLater()
+    {
+        PlayLevel();
+        Run("wait 0.6", "call TextFileReader.ClickOnPauseButton");
+        Assert.Equal(0, Time.timeScale);
+        Assert.False(FireBullet.instance.CheckToFireNextbullet);
+        Assert.True(Active("PausePannel") && Active("SingleStickCheck"));
+        Assert.Equal("PauseScreenAnimation", Get<Animator>("PausePannel").state);
+        Assert.Equal("SwitchOn", Get<Image>("MusicSwitch").sprite.name);
+        Run("call TextFileReader.ClickOnMusicSwitch");
+        Assert.False(G.Music);
+        Assert.False(Get<AudioSource>("Global").isPlaying);
+        Run("call TextFileReader.ClickOnSoundSwitch");
+        Assert.False(G.Sound);
+        Assert.Equal(0, Get<AudioSource>("CompleteTank").volume);
+        Run("call TextFileReader.SelectController 1");
+        Assert.True(Active("DoubleJoyStick"));
+        Run("call TextFileReader.HidePauseScreen", "wait 0.4");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(FireBullet.instance.CheckToFireNextbullet);
+        Run("wait 0.2");
+        Assert.True(FireBullet.instance.CheckToFireNextbullet);
+        Run("call TextFileReader.ClickOnMapButton");
+        Assert.True(Active("MapView"));
+        Assert.Equal(0, Time.timeScale);
+        Assert.InRange(Camera.main.transform.eulerAngles.x, 89.9f, 90.1f);
+    }
+
+    [Fact]
+    public void DoubleStickIsRefusedInTheGameForTheMissileTank()
+    {
+        G.TotalCoins = 100000;
+        Run("call UIHandler.ClickOnUpgreadButton", "call UIHandler.ClickonBuybutton 1", "call UIHandler.ClickonBuybutton 2",
+            "call UIHandler.ClickonBuybutton 2", "call UIHandler.ClickOnUpgradeBackButton");
+        PlayLevel();
+        Run("call TextFileReader.SelectController 1");
+        Assert.Equal("You can not set the double joy stick controller in missile fire tank.", TextOf("Message"));
+        Assert.Equal("Warning", TextOf("Header"));
+        Assert.False(Active("DoubleJoyStick"));
+    }
+}
