@@ -15,6 +15,8 @@ public static class Program
     public static void Main()
     {
         Start();
+        Console.WriteLine("Scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + " loaded.");
+        Show(null);
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
