@@ -382,7 +382,7 @@ public static class Scenes
         GameObject ground = Obj("Ground");
         ground.tag = "Ground";
         ground.transform.position = new Vector3(24, -0.5f, -24);
-        // Its collider reaches well beyond the arena, so the camera.s view ray and a tap meet the ground.
+        // Its collider reaches well beyond the arena, so the camera's view ray and a tap meet the ground.
         ground.AddComponent<BoxCollider>().size = new Vector3(20, 1, 20);
 
         // The player's tank, shown when the map view is skipped.
