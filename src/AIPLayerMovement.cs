@@ -546,8 +546,8 @@ public partial class AIPLayerMovement : MonoBehaviour
     private void OnDestroy()
     {
         TextFileReader.instance.AllEnemies.Remove(this.gameObject);
-        // Destroy tallies are skipped while the loading screen is shown, but the enemy count below
-        // always drops.
+        // Destroy tallies, the enemy count and the level's completion are skipped while the loading
+        // screen is shown.
         if (!TextFileReader.instance.LoadingScreenWorld.activeSelf)
         {
             switch (Fire_Type)
@@ -578,14 +578,14 @@ public partial class AIPLayerMovement : MonoBehaviour
                     }
                     break;
             }
-        }
-        TextFileReader.instance.TotalEnemy -= 1;
-        TextFileReader.instance.UpdateNumberOfEnemy();
-        Tanks.FireBullet.instance.FollowFireEnemies.Remove(this.gameObject);
-        // Destroying the last enemy advances the level unless the game-over panel is showing.
-        if (TextFileReader.instance.TotalEnemy == 0 && !TextFileReader.instance.GameOverPannel.activeSelf)
-        {
-            TextFileReader.instance.NextLevel();
+            TextFileReader.instance.TotalEnemy -= 1;
+            TextFileReader.instance.UpdateNumberOfEnemy();
+            Tanks.FireBullet.instance.FollowFireEnemies.Remove(this.gameObject);
+            // Destroying the last enemy advances the level unless the game-over panel is showing.
+            if (TextFileReader.instance.TotalEnemy == 0 && !TextFileReader.instance.GameOverPannel.activeSelf)
+            {
+                TextFileReader.instance.NextLevel();
+            }
         }
         if (Defence != null)
         {

@@ -350,6 +350,20 @@ public class GameTests : World
     }
 
     [Fact]
+    public void LeavingALevelPartWayNeverCompletesIt()
+    {
+        PlayLevel(false);
+        Run("call TextFileReader.Restart", "wait 1.1", "call TextFileReader.ClickOnSkip", "wait 0.6");
+        // The towers go first, so the five tanks left are the last ones counted.
+        Find("CanonTower(Clone)").GetComponent<HundleRobotEnemy>().SetDamage(1000);
+        Find("ScifiTurret(Clone)").GetComponent<HundleRobotEnemy>().SetDamage(1000);
+        Run("call TextFileReader.ClickOnPauseButton", "call TextFileReader.GoToHome", "wait 1.1");
+        Assert.Equal("LevelScreen", SceneManager.GetActiveScene().name);
+        Assert.Equal(0, PlayerPrefs.GetInt("levellock1", 0));
+        Assert.Equal(-1, PlayerPrefs.GetInt("LevelCompleteAchivement", -1));
+    }
+
+    [Fact]
     public void PauseStopsTimeAndFiringAndResumingAllowsFiringHalfASecondLater()
     {
         PlayLevel();
