@@ -215,8 +215,7 @@ public static class Scenes
         });
         ui.MainItems = Many(5, i =>
         {
-            GameObject item = Obj("Item" + i, ui.UpgradeScreen);
-            item.AddComponent<Image>();
+            GameObject item = Btn("Item" + i, ui.UpgradeScreen).gameObject;
             Img("Icon", item);
             Obj("Frame", item);
             Btn("BuyButton", item);
@@ -226,7 +225,7 @@ public static class Scenes
         });
         ui.ItemImages = Many(5, i => ui.MainItems[i].transform.GetChild(0).GetComponent<Image>());
         ui.ItemPrice = Many(5, i => ui.MainItems[i].transform.GetChild(2).GetChild(0).GetComponent<Text>());
-        ui.ItemButton = Many(5, i => ui.MainItems[i].transform.GetChild(2).GetComponent<Button>());
+        ui.ItemButton = Many(5, i => ui.MainItems[i].GetComponent<Button>());
         ui.HelthPercentage = Many(5, i => Txt("HealthPercentage" + i, ui.MainItems[i]));
         // The details panel is off screen (x below -200) until the appear animation brings it in.
         ui.TankDetails = Obj("TankDetails", ui.UpgradeScreen);

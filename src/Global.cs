@@ -334,16 +334,10 @@ public class Global : MonoBehaviour
     }
   }
   /// <summary>
-  /// Every slot flagged equipped in memory is cleared in storage, and then slot j is written from
-  /// the list. The caller should set Equipped[j] and clear the others in memory beforehand.
+  /// Slot j is written from the list; the caller saves each slot it changes in memory.
   /// </summary>
   public void SetHelthEquippedItem(int i, int j)
   {
-    for (int a = 0; a < 5; a++)
-    {
-      if (helthItems[i].Equipped[a])
-        PlayerPrefs.SetInt("HelthItemEquipped" + i + "" + a, 0);
-    }
     PlayerPrefs.SetInt("HelthItemEquipped" + i + "" + j, helthItems[i].Equipped[j] ? 1 : 0);
   }
 

@@ -200,6 +200,14 @@ public class MenuTests : World
         Run("call UIHandler.ClickonBuybutton 4");
         Assert.False(G.BombItemPurchesed[4]);
         Assert.True(Active("CoinShop"));
+
+        // The health tier equipped is kept over a restart, and the rows' buy buttons stay usable.
+        G.TotalCoins = 150;
+        Run("call UIHandler.HideShop", "call UIHandler.ClickONSelectHelth", "call UIHandler.ClickonBuybutton 1", "call UIHandler.ClickonBuybutton 1");
+        Assert.True(UI.MainItems[1].transform.GetChild(2).GetComponent<Button>().enabled);
+        Program.Start();
+        Run("call UIHandler.ClickOnUpgreadButton", "call UIHandler.ClickONSelectHelth");
+        Assert.Equal(new[] { "EQUIPE", "EQUIPPED" }, Labels().Take(2));
     }
 
     [Fact]
