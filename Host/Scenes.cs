@@ -296,11 +296,13 @@ public static class Scenes
         daily.DailyBonusGemReward = Ints(0, 1, 0, 2, 0, 3, 0, 5);
         ui.DailyBonusImages = Many(7, i => Img("Bonus" + i, ui.DailyBonusScreen));
         ui.TimerText = Txt("BonusTimer", ui.DailyBonusScreen);
+        // The collect button is off until a bonus is ready.
         ui.CollectBonus = Btn("CollectBonus", ui.DailyBonusScreen);
+        ui.CollectBonus.interactable = false;
         ui.DailyBonusMassageText = Txt("BonusMessage", ui.DailyBonusScreen);
         ui.playerInfo = new PlayerInfo
         {
-            Coin = true, DailyBonusInterval = 1440,
+            DailyBonusInterval = 1440,
             BonusCoins = Ints(50, 75, 100, 150, 200, 300, 500), BonusGems = Ints(1, 2, 3, 5, 8, 10, 15)
         };
 

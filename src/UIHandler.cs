@@ -2551,8 +2551,8 @@ public class UIHandler : MonoBehaviour
     #region == Coding For Daily Bonus Screen ==
 
     /// <summary>
-    /// Collects the daily bonus and restarts the timer from now. The index is advanced before
-    /// paying, so the reward uses the new index.
+    /// Collects the daily bonus and restarts the timer from now. The reward shown is paid, then
+    /// the index is advanced.
     /// </summary>
     public void ClickOnCollectDailyReward()
     {
@@ -2560,6 +2560,17 @@ public class UIHandler : MonoBehaviour
         CollectBonus.interactable = false;
         playerInfo.NotificationSec = System.DateTime.Now;
         playerInfo.BonusAvailable = false;
+
+        if (playerInfo.Coin)
+        {
+            playerInfo.TotalCoins += playerInfo.BonusCoins[playerInfo.BonusIndex];
+        }
+
+        else
+        {
+            playerInfo.TotalGems += playerInfo.BonusGems[playerInfo.BonusIndex];
+        }
+
         playerInfo.BonusIndex++;
 
         // Seven rewards form a cycle. After the seventh, the index returns to 0 and the reward
@@ -2578,16 +2589,6 @@ public class UIHandler : MonoBehaviour
                 playerInfo.Coin = true;
                 playerInfo.Gem = false;
             }
-        }
-
-        if (playerInfo.Coin)
-        {
-            playerInfo.TotalCoins += playerInfo.BonusCoins[playerInfo.BonusIndex];
-        }
-
-        else
-        {
-            playerInfo.TotalGems += playerInfo.BonusGems[playerInfo.BonusIndex];
         }
 
         UpdateCoinAndGems();

@@ -354,12 +354,25 @@ public class MenuTests : World
         Assert.Equal("Your Bonus 50 Coins is ready, you can collect.", TextOf("BonusMessage"));
         Assert.True(Get<Button>("CollectBonus").interactable);
         Run("call UIHandler.ClickOnCollectDailyReward");
-        Assert.Equal("575", TextOf("CoinText"));
-        Assert.Equal(575, G.TotalCoins);
+        Assert.Equal("550", TextOf("CoinText"));
+        Assert.Equal(550, G.TotalCoins);
         Assert.False(Get<Button>("CollectBonus").interactable);
         Run("wait 1.1");
         Assert.StartsWith("23:59:", TextOf("BonusTimer"));
-        Assert.False(UI.playerInfo.BonusAvailable);
+
+        // The collected bonus stays collected over a menu load and a restart.
+        Run("scene LevelScreen", "wait 0.1");
+        Program.Start();
+        Run("call UIHandler.ClickOnDailyBonus", "wait 1.1");
+        Assert.StartsWith("23:59:", TextOf("BonusTimer"));
+        Assert.False(Get<Button>("CollectBonus").interactable);
+
+        // A day later the next step of the cycle is paid.
+        UI.playerInfo.NotificationSec = System.DateTime.Now.AddDays(-1);
+        Run("call UIHandler.HideActiveScreen", "call UIHandler.ClickOnDailyBonus", "wait 1.1");
+        Assert.Equal("Your Bonus 75 Coins is ready, you can collect.", TextOf("BonusMessage"));
+        Run("call UIHandler.ClickOnCollectDailyReward");
+        Assert.Equal(625, G.TotalCoins);
     }
 
     [Fact]

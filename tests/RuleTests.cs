@@ -105,8 +105,11 @@ public class RuleTests : World
         Run("call UIHandler.ClickOnCollectDailyReward");
         Assert.Equal(0, UI.playerInfo.BonusIndex);
         Assert.True(UI.playerInfo.Gem && !UI.playerInfo.Coin);
+        Assert.Equal(1000, G.TotalCoins);
+        UI.playerInfo.BonusAvailable = true;
+        Run("call UIHandler.ClickOnCollectDailyReward");
         Assert.Equal(1, G.TotalGems);
-        Assert.Equal(500, G.TotalCoins);
+        Assert.Equal(1000, G.TotalCoins);
     }
 
     [Fact]
