@@ -383,8 +383,9 @@ public static class Scenes
         GameObject ground = Obj("Ground");
         ground.tag = "Ground";
         ground.transform.position = new Vector3(24, -0.5f, -24);
-        // Its collider reaches well beyond the arena, so the camera's view ray and a tap meet the ground.
-        ground.AddComponent<BoxCollider>().size = new Vector3(20, 1, 20);
+        // Its collider reaches well beyond the arena, so the camera's view ray and a tap meet the ground;
+        // it is thin, so the taller ground of later levels stays below the tanks.
+        ground.AddComponent<BoxCollider>().size = new Vector3(20, 0.1f, 20);
 
         // The player's tank, shown when the map view is skipped.
         GameObject player = Box(Obj("CompleteTank", null, false));
@@ -415,6 +416,7 @@ public static class Scenes
         shell.tag = "EnemyBullet";
         shell.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
         Body(shell);
+        shell.GetComponent<BoxCollider>().material.bounciness = 1;
         shell.AddComponent<BulletMovement>().ExplosionEffect = explosion;
         Engine.Prefab(shell);
         // The missile is scaled down to a fifth, which its launch speed makes up for.
@@ -437,6 +439,7 @@ public static class Scenes
         playerShell.tag = "Bullet";
         playerShell.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
         Body(playerShell);
+        playerShell.GetComponent<BoxCollider>().material.bounciness = 1;
         BulletMovement playerMovement = playerShell.AddComponent<BulletMovement>();
         playerMovement.Damage = 100;
         playerMovement.HitCapability = 2;

@@ -161,6 +161,25 @@ public class GameTests : World
     }
 
     [Fact]
+    public void EnemyClosingInOnThePlayerIsHeldOutsideAPillar()
+    {
+        PlayLevel();
+        Run("wait 0.6");
+        for (int i = 1; i < 5; i++) Object.Destroy(Find("EnemyTank" + i));
+        Find("CompleteTank").transform.position = new Vector3(37.8f, 0.5f, -46);
+        GameObject tank = Find("EnemyTank0");
+        tank.transform.position = new Vector3(37.8f, 0.5f, -26);
+        for (int i = 0; i < 40; i++)
+        {
+            Health.m_StartingHealth = 100;
+            Run("wait 0.1");
+            // The pillar at (36, -36) spans z from -37.5 to -34.5; the tank's box is 1 wide.
+            Assert.True(tank.transform.position.z >= -34.1f);
+        }
+        Assert.True(tank.transform.position.z < -33.9f);
+    }
+
+    [Fact]
     public void EnemyTanksJoinTheTargetsOfADefenceInSight()
     {
         PlayLevel();
@@ -185,6 +204,18 @@ public class GameTests : World
         Run("spawn PlayerShell " + tower.x + " 0.5 " + tower.z, "wait 0.05");
         Assert.DoesNotContain(Engine.objects, o => o.name == "CanonTower(Clone)");
         Assert.Equal(1, Reader.TotalEnemy);
+
+        // Fired at the right wall, a shell comes back across the arena and bursts on the left wall.
+        GameObject shell = Spawn("PlayerShell", new Vector3(46, 0.5f, -30));
+        shell.GetComponent<BulletMovement>().DirectionVector = new Vector3(1, 0, 0);
+        shell.GetComponent<Rigidbody>().velocity = new Vector3(24, 0, 0);
+        Run("wait 0.2");
+        Assert.Equal(1, shell.GetComponent<BulletMovement>().HitCount);
+        Assert.True(shell.transform.position.x < 47.9f && shell.GetComponent<Rigidbody>().velocity.x < 0);
+        Run("wait 1.5");
+        Assert.True(shell != null && shell.transform.position.x < 10);
+        Run("wait 0.5");
+        Assert.True(shell == null);
     }
 
     [Fact]

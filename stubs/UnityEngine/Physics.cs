@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): box colliders as axis-aligned boxes, raycasts,
-// rigidbodies that move by their velocity, and collision and trigger messages on new overlaps.
+// rigidbodies that move by their velocity and are pushed out of solid boxes, and collision and
+// trigger messages on new overlaps.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,9 +29,15 @@ namespace UnityEngine
         public void MovePosition(Vector3 position) { transform.position = position; }
     }
 
+    public class PhysicMaterial
+    {
+        public float bounciness { get; set; }
+    }
+
     public class Collider : Behaviour
     {
         public bool isTrigger { get; set; }
+        public PhysicMaterial material { get; set; } = new PhysicMaterial();
         internal virtual Vector3 Size { get { return transform.lossyScale; } }
         internal Vector3 Min { get { return transform.position - Abs(Size) / 2; } }
         internal Vector3 Max { get { return transform.position + Abs(Size) / 2; } }
@@ -169,6 +176,34 @@ namespace UnityEngine
                     Tell(pair.Item2.gameObject, "OnTriggerExit", pair.Item1);
                 }
             overlaps = now;
+            foreach (Tuple<Collider, Collider> pair in now)
+            {
+                Collider body = pair.Item1.GetComponent<Rigidbody>() != null ? pair.Item1 : pair.Item2;
+                Collider box = body == pair.Item1 ? pair.Item2 : pair.Item1;
+                if (!body.isTrigger && !box.isTrigger && box.GetComponent<Rigidbody>() == null && body.Live && box.Live) Separate(body, box);
+            }
+        }
+
+        // Moves a solid body out of a solid box along the axis of least overlap; its velocity on that
+        // axis, where it points into the box, is reversed times its collider's bounciness.
+        static void Separate(Collider body, Collider box)
+        {
+            if (!Overlap(body, box)) return;
+            float[] shift = new float[3];
+            int axis = 0;
+            for (int i = 0; i < 3; i++)
+            {
+                float up = Get(box.Max, i) - Get(body.Min, i), down = Get(box.Min, i) - Get(body.Max, i);
+                shift[i] = up < -down ? up : down;
+                if (Math.Abs(shift[i]) < Math.Abs(shift[axis])) axis = i;
+            }
+            float[] move = new float[3], velocity = new float[3];
+            move[axis] = shift[axis];
+            body.transform.position += new Vector3(move[0], move[1], move[2]);
+            Rigidbody rigidbody = body.GetComponent<Rigidbody>();
+            for (int i = 0; i < 3; i++) velocity[i] = Get(rigidbody.velocity, i);
+            if (velocity[axis] * shift[axis] < 0) velocity[axis] *= -body.material.bounciness;
+            rigidbody.velocity = new Vector3(velocity[0], velocity[1], velocity[2]);
         }
 
         static void Tell(GameObject go, string message, object arg)
