@@ -446,6 +446,23 @@ public static class Scenes
         playerMovement.ExplosionEffect = explosion;
         playerMovement.WallExplosionEffect = wallExplosion;
         Engine.Prefab(playerShell);
+        GameObject robotShell = Box(Obj("RobotShell"));
+        robotShell.tag = "EnemyBullet";
+        robotShell.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
+        Body(robotShell);
+        robotShell.GetComponent<BoxCollider>().material.bounciness = 1;
+        robotShell.AddComponent<BulletMovement>().ExplosionEffect = explosion;
+        Engine.Prefab(robotShell);
+        GameObject defenceShell = Box(Obj("DefenceShell"));
+        defenceShell.tag = "Bullet";
+        defenceShell.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
+        Body(defenceShell);
+        defenceShell.GetComponent<BoxCollider>().material.bounciness = 1;
+        BulletMovement defenceMovement = defenceShell.AddComponent<BulletMovement>();
+        defenceMovement.Damage = 50;
+        defenceMovement.ExplosionEffect = explosion;
+        defenceMovement.WallExplosionEffect = wallExplosion;
+        Engine.Prefab(defenceShell);
         GameObject bomb = Box(Obj("Bomb"), true);
         bomb.transform.localScale = new Vector3(6, 2, 6);
         BombBehavier bombBehavier = bomb.AddComponent<BombBehavier>();
@@ -497,19 +514,28 @@ public static class Scenes
         reader.Canon_Tower = Box(Obj("CanonTower"));
         reader.Canon_Tower.tag = "Enemy";
         reader.Canon_Tower.transform.localScale = new Vector3(2, 2, 2);
-        reader.Canon_Tower.AddComponent<HundleRobotEnemy>();
+        HundleRobotEnemy tower = reader.Canon_Tower.AddComponent<HundleRobotEnemy>();
+        tower.RobotShell = robotShell;
+        tower.BulletSpawnPoint = Obj("SpawnPoint", reader.Canon_Tower).transform;
+        tower.BulletSpawnPoint.localPosition = new Vector3(0, 0, 0.8f);
         Engine.Prefab(reader.Canon_Tower);
         reader.Simple_Turrent = Box(Obj("ScifiTurret"));
         reader.Simple_Turrent.tag = "Enemy";
         HundleRobotEnemy turret = reader.Simple_Turrent.AddComponent<HundleRobotEnemy>();
         turret.Helth = 100;
         turret.Damage = 10;
+        turret.RobotShell = robotShell;
+        turret.BulletSpawnPoint = Obj("SpawnPoint", reader.Simple_Turrent).transform;
+        turret.BulletSpawnPoint.localPosition = new Vector3(0, 0, 1.2f);
         Engine.Prefab(reader.Simple_Turrent);
         reader.AllDefence = Many(5, i =>
         {
             GameObject defence = Box(Obj("Defence" + i));
             defence.transform.localScale = new Vector3(1.5f, 6, 1.5f);
-            defence.AddComponent<HandleDefence>();
+            HandleDefence handle = defence.AddComponent<HandleDefence>();
+            handle.Shell = defenceShell;
+            handle.BulletSpawnPoint = Obj("SpawnPoint", defence).transform;
+            handle.BulletSpawnPoint.localPosition = new Vector3(0, 0.1f, 0.8f);
             return Engine.Prefab(defence);
         });
 

@@ -2,11 +2,32 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A placed defence. Enemy tanks that see it are listed as its targets, each once.
+/// A placed defence. Enemy tanks that see it are listed as its targets, each once; it faces the
+/// first and fires a shell at it, at most one a second.
 /// </summary>
 public class HandleDefence : MonoBehaviour
 {
     public List<GameObject> Targets = new List<GameObject>();
+    public GameObject Shell;
+    public Transform BulletSpawnPoint;
+    float NextFireTime;
+
+    void Update()
+    {
+        if (Targets.Count > 0 && Time.time >= NextFireTime)
+        {
+            NextFireTime = Time.time + 1;
+            transform.LookAt(new Vector3(Targets[0].transform.position.x, transform.position.y, Targets[0].transform.position.z));
+            // Fired level at the spawn point's height.
+            Vector3 Direction = BulletSpawnPoint.position - new Vector3(transform.position.x, BulletSpawnPoint.position.y, transform.position.z);
+            GameObject Bullet = Instantiate(Shell);
+            Bullet.transform.position = BulletSpawnPoint.position;
+            Bullet.transform.rotation = Quaternion.LookRotation(Direction);
+            Bullet.GetComponent<Rigidbody>().AddForce(Direction * 150f, ForceMode.Acceleration);
+            Bullet.GetComponent<Tanks.BulletMovement>().DirectionVector = Direction;
+            Bullet.GetComponent<Tanks.BulletMovement>().HitCapability = 2;
+        }
+    }
 
     void Start()
     {

@@ -116,6 +116,18 @@ public class GameTests : World
         Assert.Equal(PlayerData.GameState.GameStart, PlayerData.game);
         Run("wait 2");
         Assert.False(Active("PutDefenceScreen"));
+
+        // An enemy in its sight is fired at, one shell a second, until it is destroyed.
+        for (int i = 1; i < 5; i++) Object.Destroy(Find("EnemyTank" + i));
+        GameObject enemy = Find("EnemyTank0");
+        AIPLayerMovement ai = enemy.GetComponent<AIPLayerMovement>();
+        ai.movementSpeed = 0;
+        enemy.transform.position = Find("Defence1(Clone)").transform.position + new Vector3(0, 0.5f, 6);
+        Run("wait 1.6");
+        Assert.Equal(50, ai.Helth);
+        Assert.Equal(1, Engine.objects.Count(o => o.name == "DefenceShell(Clone)"));
+        Run("wait 1");
+        Assert.True(enemy == null);
     }
 
     [Fact]
@@ -145,6 +157,21 @@ public class GameTests : World
         Assert.Same(ai.transform, ai.Center.parent);
         Assert.Same(ai.Tank_UpPart.transform, ai.S1.parent);
         Assert.Same(ai.transform, ai.Tank_UpPart.transform.parent);
+    }
+
+    [Fact]
+    public void TowerAndTurretFireOneShellAtATimeAtThePlayerInSight()
+    {
+        PlayLevel();
+        for (int i = 0; i < 5; i++) Object.Destroy(Find("EnemyTank" + i));
+        Find("CompleteTank").transform.position = new Vector3(24, 0.5f, -6);
+        for (int i = 0; i < 60; i++)
+        {
+            Run("wait 0.2");
+            Assert.InRange(Engine.objects.Count(o => o.name == "RobotShell(Clone)"), 0, 2);
+        }
+        // The turret's shell lands after about 7 s, the tower's after about 11 s; 10 each.
+        Assert.Equal(80, Health.m_StartingHealth);
     }
 
     [Fact]
