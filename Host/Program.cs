@@ -55,9 +55,24 @@ public static class Program
                     break;
                 case "click":
                     Input.mousePosition = new Vector3(Number(words[1]), Number(words[2]), 0);
-                    Input.mouseDown = true;
+                    Input.mouseDown = Input.mouseHeld = true;
                     Frames(0.1f);
                     Input.mouseUp = true;
+                    Input.mouseHeld = false;
+                    Engine.Step();
+                    break;
+                case "drag":
+                    Vector3 from = new Vector3(Number(words[1]), Number(words[2]), 0), to = new Vector3(Number(words[3]), Number(words[4]), 0);
+                    Input.mousePosition = from;
+                    Input.mouseDown = Input.mouseHeld = true;
+                    Engine.Step();
+                    for (int i = 1; i <= 18; i++)
+                    {
+                        Input.mousePosition = Vector3.Lerp(from, to, i / 18f);
+                        Engine.Step();
+                    }
+                    Input.mouseUp = true;
+                    Input.mouseHeld = false;
                     Engine.Step();
                     break;
                 case "tilt": Input.acceleration = new Vector3(Number(words[1]), Number(words[2]), Number(words[3])); break;

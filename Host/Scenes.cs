@@ -393,11 +393,13 @@ public static class Scenes
         Body(player);
         player.AddComponent<TankMovement>().m_MovementAudio = player.AddComponent<AudioSource>();
         player.AddComponent<TankHealth>();
-        player.AddComponent<FireBullet>();
+        FireBullet gun = player.AddComponent<FireBullet>();
         GameObject up = Obj("TankUpPart", player);
         up.AddComponent<MeshFilter>();
         up.AddComponent<MeshRenderer>();
         Obj("Barrel", up);
+        gun.BulletSpawnPoint = Obj("Muzzle", player).transform;
+        gun.BulletSpawnPoint.localPosition = new Vector3(0, 0, 1.2f);
         GameObject down = Obj("TankDownPart", player);
         down.AddComponent<MeshRenderer>();
         follow.PlayerTank = player;
@@ -441,7 +443,6 @@ public static class Scenes
         Body(playerShell);
         playerShell.GetComponent<BoxCollider>().material.bounciness = 1;
         BulletMovement playerMovement = playerShell.AddComponent<BulletMovement>();
-        playerMovement.Damage = 100;
         playerMovement.HitCapability = 2;
         playerMovement.ExplosionEffect = explosion;
         playerMovement.WallExplosionEffect = wallExplosion;
@@ -469,6 +470,8 @@ public static class Scenes
         bombBehavier.Damage = 100;
         bombBehavier.ExplosionEffect = new List<GameObject> { explosion };
         Engine.Prefab(bomb);
+        gun.PlayerShell = playerShell;
+        gun.Bomb = bomb;
 
         // The reader stays active while it hides the HUD and loads the next scene.
         GameObject manager = Obj("LevelManager");

@@ -228,7 +228,8 @@ public class GameTests : World
         Assert.Contains(Engine.objects, o => o.name == "WallExplosion(Clone)");
         Assert.DoesNotContain(Engine.objects, o => o.name == "PlayerShell(Clone)");
         Vector3 tower = Find("CanonTower(Clone)").transform.position;
-        Run("spawn PlayerShell " + tower.x + " 0.5 " + tower.z, "wait 0.05");
+        Shell(tower, 100);
+        Run("wait 0.05");
         Assert.DoesNotContain(Engine.objects, o => o.name == "CanonTower(Clone)");
         Assert.Equal(1, Reader.TotalEnemy);
 
@@ -461,5 +462,50 @@ public class GameTests : World
         Assert.Equal("You can not set the double joy stick controller in missile fire tank.", TextOf("Message"));
         Assert.Equal("Warning", TextOf("Header"));
         Assert.False(Active("DoubleJoyStick"));
+    }
+
+    [Fact]
+    public void FireButtonShootsWithTheEquippedDamageAndCountsEachShotAndTheBombGoesDownAtTheTank()
+    {
+        Run("call UIHandler.ClickOnUpgreadButton", "call UIHandler.ClickOnTankDamageSelectionTab", "call UIHandler.ClickonBuybutton 1",
+            "call UIHandler.ClickonBuybutton 1", "call UIHandler.ClickOnUpgradeBackButton");
+        PlayLevel();
+        Run("call FireBullet.ClickOnFireButton");
+        Assert.Equal("000", TextOf("WastedBullet"));
+        for (int i = 1; i < 5; i++) Object.Destroy(Find("EnemyTank" + i));
+        Run("wait 0.6");
+        AIPLayerMovement enemy = Get<AIPLayerMovement>("EnemyTank0");
+        enemy.movementSpeed = 0;
+        enemy.transform.position = new Vector3(6, 0.5f, -37);
+        Run("call FireBullet.ClickOnFireButton", "wait 0.5", "call FireBullet.ClickOnFireButton");
+        Assert.Equal("002", TextOf("WastedBullet"));
+        Run("wait 1");
+        Assert.Equal(70, enemy.Helth);
+        Run("call TextFileReader.ClickOnPauseButton", "call FireBullet.ClickOnFireButton");
+        Assert.Equal(2, Reader.TotalFireBullet);
+
+        Run("call TextFileReader.HidePauseScreen", "wait 0.6");
+        enemy.transform.position = new Vector3(8, 0.5f, -42);
+        Run("call FireBullet.ClickOnBombButton", "wait 1.1");
+        Assert.True(enemy == null);
+    }
+
+    [Fact]
+    public void JoystickTurnsAndDrivesTheTankAtTheEquippedSpeedUpToAWall()
+    {
+        Run("call UIHandler.ClickOnUpgreadButton", "call UIHandler.ClickOnSelectMovementSpeed", "call UIHandler.ClickonBuybutton 1",
+            "call UIHandler.ClickonBuybutton 1", "call UIHandler.ClickOnUpgradeBackButton");
+        PlayLevel();
+        for (int i = 0; i < 5; i++) Object.Destroy(Find("EnemyTank" + i));
+        GameObject tank = Find("CompleteTank");
+        Run("wait 0.6", "call TankMovement.MoveWithJoyStick 0 1", "wait 1");
+        Assert.InRange(tank.transform.position.z, -30.3f, -29.7f);
+        Assert.True(Get<AudioSource>("CompleteTank").isPlaying);
+        Run("call TankMovement.MoveWithJoyStick -1 0", "wait 1");
+        Assert.InRange(tank.transform.eulerAngles.y, 269.9f, 270.1f);
+        Assert.Equal(0.5f, tank.transform.position.x, 3);
+        Run("call TankMovement.MoveWithJoyStick 0 0", "wait 0.1");
+        Assert.False(Get<AudioSource>("CompleteTank").isPlaying);
+        Assert.Equal(0.5f, tank.transform.position.x, 3);
     }
 }

@@ -495,4 +495,23 @@ public class MenuTests : World
         Run("tilt 0 1 0", "wait 3");
         Assert.InRange(Find("HandleCamera").transform.eulerAngles.x, 11.9f, 12.1f);
     }
+
+    [Fact]
+    public void DragTurnsThePreviewTankWhileAllowedAndScrollsTheMap()
+    {
+        Transform support = Find("Support").transform;
+        float yaw = support.eulerAngles.y;
+        Run("call UIHandler.ClickOnNextButton", "drag 960 540 1160 540");
+        Assert.Equal(yaw, support.eulerAngles.y, 3);
+        Run("wait 1.6", "drag 960 540 1160 540");
+        Assert.Equal((yaw - 37.5f + 360) % 360, support.eulerAngles.y, 3);
+
+        Run("call UIHandler.ClickOnPreviousButton", "call UIHandler.ClickOnPlayButtonUp");
+        Transform cam = Camera.main.transform;
+        Vector3 before = cam.position;
+        Run("drag 960 540 1160 540");
+        // 200 pixels of a 1080-pixel-high view 100 units high: the ground follows the pointer.
+        Assert.Equal(-200 / 10.8f, Vector3.Dot(cam.position - before, cam.right), 2);
+        Assert.Equal(before.y, cam.position.y, 3);
+    }
 }

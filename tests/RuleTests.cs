@@ -143,8 +143,8 @@ public class RuleTests : World
     public void StarsCountTheAmmoAndHealthObjectivesAndTheBestIsKept()
     {
         PlayLevel();
-        Run("wait 0.05");
-        Reader.TotalFireBullet = 36;
+        Run("wait 0.6");
+        for (int i = 0; i < 36; i++) Run("call FireBullet.ClickOnFireButton");
         Get<TankHealth>("CompleteTank").m_StartingHealth = 20;
         DestroyAllEnemies();
         Run("wait 2.1");
@@ -158,6 +158,20 @@ public class RuleTests : World
         DestroyAllEnemies();
         Run("wait 2.1");
         Assert.Equal(3, G.levels[0].Star);
+    }
+
+    [Fact]
+    public void FollowFireTankAimsItsShellAtTheFirstEnemyInSight()
+    {
+        PlayLevel();
+        for (int i = 1; i < 5; i++) Object.Destroy(Find("EnemyTank" + i));
+        G.Player_Type = Global.PlayerType.FollowFire;
+        AIPLayerMovement enemy = Get<AIPLayerMovement>("EnemyTank0");
+        enemy.movementSpeed = 0;
+        enemy.Fire_Delay = 100;
+        enemy.transform.position = new Vector3(12, 0.5f, -36);
+        Run("wait 0.6", "call FireBullet.ClickOnFireButton", "wait 3");
+        Assert.Equal(80, enemy.Helth);
     }
 
     [Fact]

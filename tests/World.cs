@@ -52,11 +52,18 @@ public abstract class World : IDisposable
         if (skip) Run("call TextFileReader.ClickOnSkip");
     }
 
-    /// <summary>Puts a player shell on each enemy of level 1, where the level file places them.</summary>
+    /// <summary>Puts a player shell of damage 100 on each enemy of the level.</summary>
     protected static void DestroyAllEnemies()
     {
         foreach (GameObject enemy in Reader.AllEnemies.ToList())
-            Run("spawn PlayerShell " + enemy.transform.position.x + " 0.5 " + enemy.transform.position.z);
+            Shell(enemy.transform.position, 100);
         Run("wait 0.1");
+    }
+
+    protected static GameObject Shell(Vector3 at, float damage)
+    {
+        GameObject shell = UnityEngine.Object.Instantiate((GameObject)Resources.Load("PlayerShell"), at, Quaternion.identity);
+        shell.GetComponent<Tanks.BulletMovement>().Damage = damage;
+        return shell;
     }
 }

@@ -105,12 +105,13 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; set; }
         public static List<Touch> touches = new List<Touch>();
         public static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        public static bool mouseDown, mouseUp;
+        public static bool mouseDown, mouseUp, mouseHeld;
         public static int touchCount { get { return touches.Count; } }
         public static Touch GetTouch(int index) { return touches[index]; }
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
+        public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
         internal static void EndFrame() { keysDown.Clear(); mouseDown = mouseUp = false; touches.Clear(); }
     }
 
