@@ -35,13 +35,17 @@ public class Show_ofline_ads_landscap : MonoBehaviour
     public void SaveMap1(float x, float y, float z,float a, float b, float c,float p, float q, float r)
     {
         // Each call appends a line and rewrites the whole file with the accumulated text, so the
-        // file holds every transform recorded since start.
+        // file holds every transform recorded since start. As in SaveMap, it writes only in the
+        // editor: elsewhere the file would replace level 20's data.
         saveString += x + " " + y + " " + z +" "+a+" "+b+" "+c+" "+p+" "+q+" "+r;
         saveString += "\r\n";
-        string path = Application.streamingAssetsPath + "/Level20" + ".txt";
-        StreamWriter streamWriter = new StreamWriter(path);
-        streamWriter.Write(saveString);
-        streamWriter.Close();
+        if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor)
+        {
+            string path = Application.streamingAssetsPath + "/Level20" + ".txt";
+            StreamWriter streamWriter = new StreamWriter(path);
+            streamWriter.Write(saveString);
+            streamWriter.Close();
+        }
     }
 
     public void SaveMap(float x, float y, float z)

@@ -367,10 +367,35 @@ public class GameTests : World
     }
 
     [Fact]
+    public void LevelTwoIsPlayedFromTheMenuWithTheEnemiesItsShutterShows()
+    {
+        PlayLevel();
+        DestroyAllEnemies();
+        Run("wait 2.1", "call TextFileReader.GenerateNextLevel", "wait 1.1");
+        PlayLevel(false);
+        Assert.Equal(1, G.currentlevel);
+        int[] kinds = Reader.AllEnemies.Where(e => e.GetComponent<AIPLayerMovement>() != null)
+            .Select(e => (int)e.GetComponent<AIPLayerMovement>().Fire_Type).ToArray();
+        Global.Levels level = G.levels[1];
+        Assert.Equal(new[] { level.SingleFireEnemy, level.DoubleFireEnemy, level.MissileFireEnemy, level.FollowFireEnemy, level.LaserFireEnemy },
+            Enumerable.Range(0, 5).Select(k => kinds.Count(t => t == k)));
+        Assert.Equal(level.CanonTowerEnemy + level.ScifiTurrentEnemy, Reader.AllEnemies.Count - kinds.Length);
+        Assert.Equal(Reader.AllEnemies.Count, Reader.TotalEnemy);
+        Run("call TextFileReader.ClickOnSkip");
+        DestroyAllEnemies();
+        Assert.True(Reader.GameComplete);
+        Assert.False(G.levels[2].Lock);
+    }
+
+    [Fact]
     public void LastLevelCompletedShowsTheClosingMessage()
     {
-        G.currentlevel = 49;
-        Run("scene GamePlay", "wait 0.1", "call TextFileReader.NextLevel", "wait 5.1");
+        Run("call UIHandler.ClickOnPlayButtonUp", "call UIHandler.SetTheMapShutter 49", "call UIHandler.ClickOnMapScreenPlayButton",
+            "wait 1.1", "call TextFileReader.ClickOnSkip");
+        Assert.Equal(G.levels[49].SingleFireEnemy + G.levels[49].MissileFireEnemy + G.levels[49].FollowFireEnemy
+            + G.levels[49].LaserFireEnemy + G.levels[49].ScifiTurrentEnemy, Reader.TotalEnemy);
+        DestroyAllEnemies();
+        Run("wait 5.1");
         Assert.Contains("Last level completed", Output.ToString());
         Assert.True(Active("MassageScreen"));
         Assert.Equal("Congratulations, You Have Completed All Levels.", TextOf("Message"));

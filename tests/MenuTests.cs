@@ -458,7 +458,9 @@ public class MenuTests : World
     [Fact]
     public void OfflinePromotionRecordsTransformsAndShowsStoredImagesInTurn()
     {
-        Assert.Equal("4 2 10 0 0 0 1 1 1", File.ReadAllLines("Assets/StreamingAssets/Level20.txt")[1]);
+        // Outside the editor the transforms are printed and level 20's file is left as it is.
+        Assert.Contains("GameObject (1) posi ====== > 4 2 10", Output.ToString());
+        Assert.Equal("Planes", File.ReadAllLines("Assets/StreamingAssets/Level20.txt")[0]);
         Show_ofline_ads_landscap ads = Get<Show_ofline_ads_landscap>("Show_ofline_ads_landscap");
         Image image = UI.ItemImages[0], landscape = UI.ItemImages[1];
         ads.ShowOfflineAds(image);
