@@ -52,6 +52,20 @@ public static class Scenes
         r.useGravity = gravity;
         return r;
     }
+    // A shell prefab: a small solid body that rebounds off walls.
+    static BulletMovement Shell(string name, string tag, GameObject explosion, GameObject wallExplosion)
+    {
+        GameObject go = Box(Obj(name));
+        go.tag = tag;
+        go.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
+        Body(go);
+        go.GetComponent<BoxCollider>().material.bounciness = 1;
+        BulletMovement movement = go.AddComponent<BulletMovement>();
+        movement.ExplosionEffect = explosion;
+        movement.WallExplosionEffect = wallExplosion;
+        Engine.Prefab(go);
+        return movement;
+    }
     // A message panel: child 0 holds the header text at its child 2.
     static Text Popup(GameObject screen)
     {
@@ -414,13 +428,7 @@ public static class Scenes
         Obj("Body", pieces);
         Engine.Prefab(wreck);
 
-        GameObject shell = Box(Obj("CompleteEnemyShell"));
-        shell.tag = "EnemyBullet";
-        shell.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
-        Body(shell);
-        shell.GetComponent<BoxCollider>().material.bounciness = 1;
-        shell.AddComponent<BulletMovement>().ExplosionEffect = explosion;
-        Engine.Prefab(shell);
+        GameObject shell = Shell("CompleteEnemyShell", "EnemyBullet", explosion, null).gameObject;
         // The missile is scaled down to a fifth, which its launch speed makes up for.
         GameObject missile = Box(Obj("EnemyMissile"));
         missile.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
@@ -437,40 +445,18 @@ public static class Scenes
         laser.AddComponent<EffectSettings>();
         Engine.Prefab(laser);
 
-        GameObject playerShell = Box(Obj("PlayerShell"));
-        playerShell.tag = "Bullet";
-        playerShell.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
-        Body(playerShell);
-        playerShell.GetComponent<BoxCollider>().material.bounciness = 1;
-        BulletMovement playerMovement = playerShell.AddComponent<BulletMovement>();
-        playerMovement.HitCapability = 2;
-        playerMovement.ExplosionEffect = explosion;
-        playerMovement.WallExplosionEffect = wallExplosion;
-        Engine.Prefab(playerShell);
-        GameObject robotShell = Box(Obj("RobotShell"));
-        robotShell.tag = "EnemyBullet";
-        robotShell.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
-        Body(robotShell);
-        robotShell.GetComponent<BoxCollider>().material.bounciness = 1;
-        robotShell.AddComponent<BulletMovement>().ExplosionEffect = explosion;
-        Engine.Prefab(robotShell);
-        GameObject defenceShell = Box(Obj("DefenceShell"));
-        defenceShell.tag = "Bullet";
-        defenceShell.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
-        Body(defenceShell);
-        defenceShell.GetComponent<BoxCollider>().material.bounciness = 1;
-        BulletMovement defenceMovement = defenceShell.AddComponent<BulletMovement>();
-        defenceMovement.Damage = 50;
-        defenceMovement.ExplosionEffect = explosion;
-        defenceMovement.WallExplosionEffect = wallExplosion;
-        Engine.Prefab(defenceShell);
+        BulletMovement playerShell = Shell("PlayerShell", "Bullet", explosion, wallExplosion);
+        playerShell.HitCapability = 2;
+        GameObject robotShell = Shell("RobotShell", "EnemyBullet", explosion, null).gameObject;
+        BulletMovement defenceShell = Shell("DefenceShell", "Bullet", explosion, wallExplosion);
+        defenceShell.Damage = 50;
         GameObject bomb = Box(Obj("Bomb"), true);
         bomb.transform.localScale = new Vector3(6, 2, 6);
         BombBehavier bombBehavier = bomb.AddComponent<BombBehavier>();
         bombBehavier.Damage = 100;
         bombBehavier.ExplosionEffect = new List<GameObject> { explosion };
         Engine.Prefab(bomb);
-        gun.PlayerShell = playerShell;
+        gun.PlayerShell = playerShell.gameObject;
         gun.Bomb = bomb;
 
         // The reader stays active while it hides the HUD and loads the next scene.
@@ -536,7 +522,7 @@ public static class Scenes
             GameObject defence = Box(Obj("Defence" + i));
             defence.transform.localScale = new Vector3(1.5f, 6, 1.5f);
             HandleDefence handle = defence.AddComponent<HandleDefence>();
-            handle.Shell = defenceShell;
+            handle.Shell = defenceShell.gameObject;
             handle.BulletSpawnPoint = Obj("SpawnPoint", defence).transform;
             handle.BulletSpawnPoint.localPosition = new Vector3(0, 0.1f, 0.8f);
             return Engine.Prefab(defence);

@@ -19,13 +19,8 @@ public class HandleDefence : MonoBehaviour
             NextFireTime = Time.time + 1;
             transform.LookAt(new Vector3(Targets[0].transform.position.x, transform.position.y, Targets[0].transform.position.z));
             // Fired level at the spawn point's height.
-            Vector3 Direction = BulletSpawnPoint.position - new Vector3(transform.position.x, BulletSpawnPoint.position.y, transform.position.z);
-            GameObject Bullet = Instantiate(Shell);
-            Bullet.transform.position = BulletSpawnPoint.position;
-            Bullet.transform.rotation = Quaternion.LookRotation(Direction);
-            Bullet.GetComponent<Rigidbody>().AddForce(Direction * 150f, ForceMode.Acceleration);
-            Bullet.GetComponent<Tanks.BulletMovement>().DirectionVector = Direction;
-            Bullet.GetComponent<Tanks.BulletMovement>().HitCapability = 2;
+            Tanks.BulletMovement.Fire(Shell, BulletSpawnPoint.position,
+                BulletSpawnPoint.position - new Vector3(transform.position.x, BulletSpawnPoint.position.y, transform.position.z));
         }
     }
 

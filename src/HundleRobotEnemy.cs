@@ -34,15 +34,9 @@ public class HundleRobotEnemy : MonoBehaviour
         if (hits.Length == 1)
         {
             transform.LookAt(new Vector3(PlayerTank.transform.position.x, transform.position.y, PlayerTank.transform.position.z));
-            Vector3 Direction = BulletSpawnPoint.position - transform.position;
-            GameObject Bullet = Instantiate(RobotShell);
-            Bullet.transform.position = BulletSpawnPoint.position;
-            Bullet.transform.rotation = Quaternion.LookRotation(Direction);
-            Bullet.GetComponent<Rigidbody>().AddForce(Direction * 150f, ForceMode.Acceleration);
-            Bullet.GetComponent<Tanks.BulletMovement>().DirectionVector = Direction;
-            Bullet.GetComponent<Tanks.BulletMovement>().HitCapability = 2;
-            Bullet.GetComponent<Tanks.BulletMovement>().Damage = Damage;
-            Bullet.GetComponent<Tanks.BulletMovement>().HRE = this;
+            Tanks.BulletMovement Bullet = Tanks.BulletMovement.Fire(RobotShell, BulletSpawnPoint.position, BulletSpawnPoint.position - transform.position);
+            Bullet.Damage = Damage;
+            Bullet.HRE = this;
             AllowToFire = true;
         }
     }

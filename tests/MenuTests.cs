@@ -30,7 +30,8 @@ public class MenuTests : World
         Program.Start();
         Assert.False(G.tankDamageItems[0].Equipped[0]);
         Assert.Empty(NotificationManager.Scheduled);
-        Assert.Equal(1, PlayerPrefs.GetInt("FireBaseSetup", 0));
+        // The dependency check's continuation stores the status from another thread.
+        Assert.True(System.Threading.SpinWait.SpinUntil(() => PlayerPrefs.GetInt("FireBaseSetup", 0) == 1, 5000));
     }
 
     [Fact]

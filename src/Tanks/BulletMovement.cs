@@ -261,6 +261,20 @@ namespace Tanks
             }
             return temp;
         }
+        /// <summary>
+        /// Fires a shell from a point along Direction as the enemy tanks' SingleFire does: the force
+        /// scales with Direction's length, and the shell bursts on its second wall hit.
+        /// </summary>
+        public static BulletMovement Fire(GameObject shell, Vector3 from, Vector3 Direction)
+        {
+            GameObject Bullet = Instantiate(shell);
+            Bullet.transform.position = from;
+            Bullet.transform.rotation = Quaternion.LookRotation(Direction);
+            Bullet.GetComponent<Rigidbody>().AddForce(Direction * 150f, ForceMode.Acceleration);
+            Bullet.GetComponent<BulletMovement>().DirectionVector = Direction;
+            Bullet.GetComponent<BulletMovement>().HitCapability = 2;
+            return Bullet.GetComponent<BulletMovement>();
+        }
         private void OnDestroy()
         {
             // This runs for every removal of the shell, including a burst after its last bounce.

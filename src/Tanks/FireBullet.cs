@@ -38,13 +38,7 @@ namespace Tanks
                 Vector3 Target = FollowFireEnemies[0].transform.position - BulletSpawnPoint.position;
                 Direction = new Vector3(Target.x, 0, Target.z).normalized * Direction.magnitude;
             }
-            GameObject Bullet = Instantiate(PlayerShell);
-            Bullet.transform.position = BulletSpawnPoint.position;
-            Bullet.transform.rotation = Quaternion.LookRotation(Direction);
-            Bullet.GetComponent<Rigidbody>().AddForce(Direction * 150f, ForceMode.Acceleration);
-            Bullet.GetComponent<BulletMovement>().DirectionVector = Direction;
-            Bullet.GetComponent<BulletMovement>().HitCapability = 2;
-            Bullet.GetComponent<BulletMovement>().Damage = Damage;
+            BulletMovement.Fire(PlayerShell, BulletSpawnPoint.position, Direction).Damage = Damage;
             TextFileReader.instance.TotalFireBullet += 1;
             TextFileReader.instance.WeastBullet.text = TextFileReader.instance.TotalFireBullet.ToString("000");
         }
