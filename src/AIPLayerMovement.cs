@@ -133,7 +133,7 @@ public partial class AIPLayerMovement : MonoBehaviour
                     {
                         // Turns away from the hit face and re-arms stop-distance selection for the
                         // next obstacle.
-                        transform.rotation = Quaternion.Euler(transform.rotation.x, GetRandomAngle(hitdir), transform.rotation.z);
+                        transform.rotation = Quaternion.Euler(transform.eulerAngles.x, GetRandomAngle(hitdir), transform.eulerAngles.z);
                         LookingForDistance = true;
                     }
                 }
@@ -158,9 +158,9 @@ public partial class AIPLayerMovement : MonoBehaviour
                                     new Vector3(Defence.transform.position.x, 1.2f, Defence.transform.position.z));
                 Vector3 DefenceDir = new Vector3(Defence.transform.position.x, transform.position.y, Defence.transform.position.z)
                                 - transform.position;
-                defancehits = Physics.RaycastAll(new Vector3(transform.position.x, 1.2f, transform.position.z), new Vector3(DefenceDir.x, 1.2f, DefenceDir.z), defencedistance);
+                defancehits = Physics.RaycastAll(new Vector3(transform.position.x, 1.2f, transform.position.z), new Vector3(DefenceDir.x, 0, DefenceDir.z), defencedistance);
                 len = defancehits.Length;
-                Debug.DrawRay(new Vector3(transform.position.x, 1.2f, transform.position.z), new Vector3(DefenceDir.x, 1.2f, DefenceDir.z), Color.red, defencedistance);
+                Debug.DrawRay(new Vector3(transform.position.x, 1.2f, transform.position.z), new Vector3(DefenceDir.x, 0, DefenceDir.z), Color.red, defencedistance);
 
                 // A single hit means nothing but the defence lies on the ray, so it may target
                 // this tank; otherwise the tank is dropped as a target and the blockers are kept
@@ -380,7 +380,7 @@ public partial class AIPLayerMovement : MonoBehaviour
     {
         GameObject Laser = Instantiate(LaserBeam);
         Laser.transform.position = LasetTransform.position;
-        Laser.transform.rotation = Quaternion.LookRotation(LaserDirTarget.transform.position);
+        Laser.transform.rotation = Quaternion.LookRotation(LaserDirTarget.transform.position - LasetTransform.position);
         Laser.GetComponent<EffectSettings>().Target = LaserDirTarget;
         Laser.GetComponent<EffectSettings>().ISEnemy = true;
     }

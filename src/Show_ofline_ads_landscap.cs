@@ -9,6 +9,7 @@ public class Show_ofline_ads_landscap : MonoBehaviour
     string saveString = string.Empty;
     int currentindex;
     int i;
+    int skipped;
 
     void Start()
     {
@@ -78,15 +79,19 @@ public class Show_ofline_ads_landscap : MonoBehaviour
         print(" File.Exists-----------------------------?      " + File.Exists((Application.persistentDataPath + "/texture" + i)));
 
         // A missing file skips to the next slot, wrapping at totalcount, and retries recursively;
-        // if no slot has a file this never stops.
+        // after totalcount + 1 tries with no file nothing is shown.
         if (!File.Exists((Application.persistentDataPath + "/texture" + i)))
         {
             i = i + 1;
-            if (i == PlayerPrefs.GetInt("totalcount", 0))
+            if (i >= PlayerPrefs.GetInt("totalcount", 0))
             {
                 i = 0;
             }
-            ShowOfflineAds(image);
+            if (++skipped <= PlayerPrefs.GetInt("totalcount", 0))
+            {
+                ShowOfflineAds(image);
+            }
+            skipped = 0;
             return;
         }
 
@@ -106,7 +111,7 @@ public class Show_ofline_ads_landscap : MonoBehaviour
         i = i + 1;
 
         print("totalcount  ------------------  >     " + PlayerPrefs.GetInt("totalcount", 0));
-        if (i == PlayerPrefs.GetInt("totalcount", 0))
+        if (i >= PlayerPrefs.GetInt("totalcount", 0))
         {
             i = 0;
         }
@@ -135,11 +140,15 @@ public class Show_ofline_ads_landscap : MonoBehaviour
         if (!File.Exists((Application.persistentDataPath + "/landscape_texture" + i)) || !File.Exists((Application.persistentDataPath + "/icon_texture" + i)))
         {
             i = i + 1;
-            if (i == PlayerPrefs.GetInt("totalcount", 0))
+            if (i >= PlayerPrefs.GetInt("totalcount", 0))
             {
                 i = 0;
             }
-            ShowOfflineAds1(image, image1);
+            if (++skipped <= PlayerPrefs.GetInt("totalcount", 0))
+            {
+                ShowOfflineAds1(image, image1);
+            }
+            skipped = 0;
             return;
         }
 
@@ -162,7 +171,7 @@ public class Show_ofline_ads_landscap : MonoBehaviour
         i = i + 1;
 
         print("totalcount  ------------------  >     " + PlayerPrefs.GetInt("totalcount", 0));
-        if (i == PlayerPrefs.GetInt("totalcount", 0))
+        if (i >= PlayerPrefs.GetInt("totalcount", 0))
         {
             i = 0;
         }

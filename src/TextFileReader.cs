@@ -240,8 +240,8 @@ public class TextFileReader : MonoBehaviour {
 		}
 		else{
 			//Assets/StreamingAssets/Level1.txt
-			if(File.Exists("Assets/StreamingAssets/Level"+level+".txt")){
-			string datatext= File.ReadAllText("Assets/StreamingAssets/Level"+level+".txt");
+			if(File.Exists(Application.streamingAssetsPath+"/Level"+level+".txt")){
+			string datatext= File.ReadAllText(Application.streamingAssetsPath+"/Level"+level+".txt");
 			string[] GameObjects=datatext.Split('$'); 
 				for(int i=0;i<GameObjects.Length;i++){
 					string[] ArrayGameObjectDataFromTxTFile=GameObjects[i].Split('\n');
@@ -315,7 +315,7 @@ public class TextFileReader : MonoBehaviour {
 				// orthographic camera.
 				string[] CamerData=this.Mapdata[0].Split(' ');
 				Camera.main.transform.position=new Vector3(float.Parse(CamerData[0]),float.Parse(CamerData[1]),float.Parse(CamerData[2]));
-				Camera.main.transform.rotation=Quaternion.Euler(new Vector3(0,0,0));
+				Camera.main.transform.rotation=Quaternion.Euler(new Vector3(90,0,0));
 				Camera.main.orthographicSize=int.Parse(CamerData[3]);
 		
 	}

@@ -419,8 +419,7 @@ public class UIHandler : MonoBehaviour
     /// </summary>
     public void RefreshItemsProcess()
     {
-        // Stays 0 if no damage item is equipped. The health loop below reuses this variable, so a
-        // tank with no health item equipped shows the damage value on the health bar.
+        // Stays 0 if no damage item is equipped; the health and speed bars start again from 0.
         int equipitemindex = 0;
         for (int i = 0; i < 5; i++)
         {
@@ -446,6 +445,7 @@ public class UIHandler : MonoBehaviour
             }
         }
 
+        equipitemindex = 0;
         for (int i = 0; i < 5; i++)
         {
             if (Global.Instance.helthItems[currentSelectedTank].Equipped[i])
@@ -468,9 +468,7 @@ public class UIHandler : MonoBehaviour
             }
         }
 
-        // The starting value for the speed bar comes from TankHelthItemIndex. It is kept only when
-        // no speed item is equipped.
-        equipitemindex = Global.Instance.TankHelthItemIndex;
+        equipitemindex = 0;
         for (int i = 0; i < 5; i++)
         {
             if (Global.Instance.movementSpeedItems[currentSelectedTank].Equipped[i])
@@ -2117,6 +2115,8 @@ public class UIHandler : MonoBehaviour
         Flaer = GameObject.Find("MuzzleFlash1(Clone)");
         if (Flaer != null)
         {
+            // Hidden at once, so the search below finds the second barrel's flash.
+            Flaer.SetActive(false);
             Destroy(Flaer);
         }
 

@@ -49,6 +49,7 @@ public class GameTests : World
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(30, Camera.main.orthographicSize);
         Assert.Equal(new Vector3(24, 60, -24), Camera.main.transform.position);
+        Assert.Equal(-1, Camera.main.transform.forward.y, 3);
     }
 
     [Fact]
@@ -157,6 +158,11 @@ public class GameTests : World
         Assert.Same(ai.transform, ai.Center.parent);
         Assert.Same(ai.Tank_UpPart.transform, ai.S1.parent);
         Assert.Same(ai.transform, ai.Tank_UpPart.transform.parent);
+
+        AIPLayerMovement laser = Get<AIPLayerMovement>("EnemyTank4");
+        Run("call EnemyTank4 AIPLayerMovement.LaserFire");
+        Vector3 aim = (laser.LaserDirTarget.transform.position - laser.LasetTransform.position).normalized;
+        Assert.Equal(1, Vector3.Dot(aim, Engine.objects.Last(o => o.name == "LaserBeam(Clone)").transform.forward), 3);
     }
 
     [Fact]
@@ -227,6 +233,8 @@ public class GameTests : World
         Assert.Equal(7, Find("Levels").transform.childCount);
         Assert.Contains(Engine.objects, o => o.name == "WallExplosion(Clone)");
         Assert.DoesNotContain(Engine.objects, o => o.name == "PlayerShell(Clone)");
+        Run("spawn PlayerShell 24 -0.5 -24", "wait 0.05");
+        Assert.DoesNotContain(Engine.objects, o => o.name == "PlayerShell(Clone)");
         Vector3 tower = Find("CanonTower(Clone)").transform.position;
         Shell(tower, 100);
         Run("wait 0.05");
@@ -285,6 +293,13 @@ public class GameTests : World
         Assert.InRange(follow.transform.position.z, -35.1f, -34.9f);
         Run("wait 0.5");
         Assert.Equal(90, Health.m_StartingHealth);
+
+        // Behind the pillar at (12, -15) it flies straight on.
+        GameObject hidden = Spawn("CompleteEnemyShell", new Vector3(12, 0.5f, -10));
+        hidden.GetComponent<BulletMovement>().FollowBullet = true;
+        hidden.GetComponent<BulletMovement>().CheckEnemy = true;
+        Run("wait 0.05");
+        Assert.Equal(new Vector3(12, 0.5f, -7), hidden.transform.position);
 
         GameObject missile = Spawn("EnemyMissile", new Vector3(6, 0.5f, -30));
         missile.GetComponent<Launcher>().Damage = 25;

@@ -468,6 +468,10 @@ public class MenuTests : World
         Assert.Null(image.sprite);
         Run("call Show_ofline_ads_landscap.ClickonDownloadButton");
         Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.game", Output.ToString());
+        PlayerPrefs.SetInt("totalcount", 2);
+        ads.ShowOfflineAds(image);
+        ads.ShowOfflineAds1(image, landscape);
+        Assert.Null(image.sprite);
 
         byte[] png = new byte[24];
         new byte[] { 137, 80, 78, 71 }.CopyTo(png, 0);
@@ -484,6 +488,12 @@ public class MenuTests : World
         ads.ShowOfflineAds1(image, landscape);
         Assert.Equal(3, landscape.sprite.texture.height);
         Assert.True(landscape.gameObject.activeSelf);
+        PlayerPrefs.SetInt("totalcount", 3);
+        ads.ShowOfflineAds(image);
+        Assert.Equal(2, PlayerPrefs.GetInt("App_ID", -1));
+        PlayerPrefs.SetInt("totalcount", 2);
+        ads.ShowOfflineAds(image);
+        Assert.Equal(0, PlayerPrefs.GetInt("App_ID", -1));
     }
 
     [Fact]

@@ -74,7 +74,7 @@ namespace Tanks
                     else
                     {
                         transform.position = transform.position + transform.forward * Time.deltaTime * 60;
-                        transform.LookAt(transform.forward);
+                        transform.LookAt(transform.position + transform.forward);
                     }
                 }
             }
@@ -115,6 +115,7 @@ namespace Tanks
                         Destroy(collision.collider.gameObject);
                         Instantiate(ExplosionEffect, gameObject.transform.position, gameObject.transform.rotation);
                         Destroy(gameObject);
+                        return;
                     }
                     // A side hit mirrors the x of DirectionVector and a front or back hit mirrors
                     // z, which makes the shell bounce.
@@ -143,13 +144,13 @@ namespace Tanks
                 else
                 {
                     Instantiate(ExplosionEffect, gameObject.transform.position, gameObject.transform.rotation);
-                    // Names starting with 'E' take damage through AIPLayerMovement. All others
-                    // take it through HundleRobotEnemy.
+                    // Names starting with 'E' take damage through AIPLayerMovement. Other enemies
+                    // take it through HundleRobotEnemy; the ground takes none.
                     if (collision.collider.gameObject.name[0] == 'E')
                     {
                         collision.collider.gameObject.GetComponent<AIPLayerMovement>().SetDamage(Damage);
                     }
-                    else
+                    else if (collision.collider.CompareTag("Enemy"))
                     {
                         collision.collider.gameObject.GetComponent<HundleRobotEnemy>().SetDamage(Damage);
                     }
