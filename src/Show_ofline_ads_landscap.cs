@@ -111,7 +111,7 @@ public class Show_ofline_ads_landscap : MonoBehaviour
         i = i + 1;
 
         print("totalcount  ------------------  >     " + PlayerPrefs.GetInt("totalcount", 0));
-        if (i >= PlayerPrefs.GetInt("totalcount", 0))
+        if (i == PlayerPrefs.GetInt("totalcount", 0))
         {
             i = 0;
         }
@@ -171,7 +171,7 @@ public class Show_ofline_ads_landscap : MonoBehaviour
         i = i + 1;
 
         print("totalcount  ------------------  >     " + PlayerPrefs.GetInt("totalcount", 0));
-        if (i >= PlayerPrefs.GetInt("totalcount", 0))
+        if (i == PlayerPrefs.GetInt("totalcount", 0))
         {
             i = 0;
         }
